@@ -45,6 +45,7 @@ namespace Update
             catch (Exception ex)
             {
                 Log.Logger.Error(ex);
+                Shutdown();
             }
             base.OnStartup(e);
         }

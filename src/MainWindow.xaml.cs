@@ -29,11 +29,12 @@ namespace Update
             {
                 this.SetValue(RadWindowInteropHelper.AllowTransparencyProperty, false);
             }
-            string[] serverURLExe = serverurlExeFile.Split(',');
+            string[] serverURLExe = (serverurlExeFile ?? "").Split(',');
             if (serverURLExe.Length != 3)
             {
                 Log.Logger.Error("启动参数个数不正确，" + serverurlExeFile);
                 App.Current.Shutdown();
+                return;
             }
             this.serverURL = serverURLExe[0];
             this.exeFile = serverURLExe[1];
@@ -50,11 +51,18 @@ namespace Update
             {
                 Application.Current.Shutdown();
             }
-            string appName = exeFile.Split('.')[0];
-            var processes = Process.GetProcesses().Where(i => i.ProcessName.Contains(appName));
+            string appName = Path.GetFileNameWithoutExtension(exeFile);
+            var processes = Process.GetProcessesByName(appName);
             foreach (Process process in processes)
             {
-                process.Kill();
+                try
+                {
+                    process.Kill();
+                }
+                catch (Exception ex)
+                {
+                    Log.Logger.Error(ex.ToString());
+                }
                 if (!process.WaitForExit(1000))
                 {
                     MessageBox.Show("检测到该计算机上已有" + appName + "在运行，更新失败，请关掉相应软件后重试！", "提醒", MessageBoxButton.OK);
